@@ -19,11 +19,11 @@ namespace MixtapeFix
         private void Awake()
         {
             Logger = base.Logger;
-            MethodInfo method = AccessTools.Method("Spookbox.Mixtape:GetAllTracks");
+            MethodInfo getAllTracks = AccessTools.Method("Spookbox.Mixtape:GetAllTracks");
             getTracksFromDir = AccessTools.Method("Spookbox.Mixtape:GetTracksFromDir");
 
-            MethodInfo method2 = AccessTools.Method("Spookbox.Mixtape:Load");
-            if (method == null || getTracksFromDir == null || method2 == null)
+            MethodInfo load = AccessTools.Method("Spookbox.Mixtape:Load");
+            if (getAllTracks == null || getTracksFromDir == null || load == null)
             {
                 Logger.LogWarning("Spöökbox not found, nothing to fix");
                 return;
@@ -31,14 +31,14 @@ namespace MixtapeFix
 
             // Capture the list before patching so the reload below runs only when the postfix
             // actually changes it.
-            List<string> previousTracks = (List<string>)method.Invoke(null, null);
+            List<string> previousTracks = (List<string>)getAllTracks.Invoke(null, null);
 
-            new Harmony("NortaTia.MixtapeFix").Patch(method, null, new HarmonyMethod(typeof(MixtapeFixPlugin), "AllTracks", null), null);
+            new Harmony("NortaTia.MixtapeFix").Patch(getAllTracks, null, new HarmonyMethod(typeof(MixtapeFixPlugin), "AllTracks", null), null);
 
-            List<string> updatedTracks = (List<string>)method.Invoke(null, null);
+            List<string> updatedTracks = (List<string>)getAllTracks.Invoke(null, null);
             if (!previousTracks.SequenceEqual(updatedTracks, StringComparer.OrdinalIgnoreCase))
             {
-                method2.Invoke(null, null);
+                load.Invoke(null, null);
             }
         }
 
