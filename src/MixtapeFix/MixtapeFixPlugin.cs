@@ -3,7 +3,6 @@ using BepInEx.Logging;
 using HarmonyLib;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +32,7 @@ namespace MixtapeFix
             // actually changes it.
             List<string> previousTracks = (List<string>)getAllTracks.Invoke(null, null);
 
-            new Harmony("NortaTia.MixtapeFix").Patch(getAllTracks, null, new HarmonyMethod(typeof(MixtapeFixPlugin), "AllTracks", null), null);
+            new Harmony("NortaTia.MixtapeFix").Patch(getAllTracks, postfix: new HarmonyMethod(typeof(MixtapeFixPlugin), nameof(AllTracks)));
 
             List<string> updatedTracks = (List<string>)getAllTracks.Invoke(null, null);
             if (!previousTracks.SequenceEqual(updatedTracks, StringComparer.OrdinalIgnoreCase))
